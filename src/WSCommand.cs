@@ -1,0 +1,73 @@
+using WSBKernel;
+
+namespace WSBSystem
+{
+    public class WSCommand
+    {
+        public void RunSwitchViewMode(ViewMode vm, EditCmd eCmd)
+        {
+            WSSystem wss = WSSystem.GetSystem();
+            wss.GetEvent().NotifyCommand(this, CMDID.CMSWitchView, vm, eCmd);
+        }
+        public void RunLoopCollectCard(object sender, bool bNext)
+        {
+            WSSystem wss = WSSystem.GetSystem();
+            wss.GetEvent().NotifyCardSelectedChange(sender, wss.GetGlobalObj().CardCollection.GetCurrentCard());
+        }
+        public void RunMergeCard()
+        {
+            WSEvent wse = WSSystem.GetSystem().GetEvent();
+            wse.NotifyCommand(this, CMDID.CMMergeCard, null, null);
+        }
+        public void RunSeparateCard()
+        {
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMSeparateCard, null, null);
+        }
+        public void RunSendmail(SendMailType smt)
+        {
+            WSEvent wse = WSSystem.GetSystem().GetEvent();
+            wse.NotifyCommand(this, CMDID.CMSendMail, smt, null);
+        }
+        public void RunOpenWeb()
+        {
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMOpenWeb, null, null);
+        }
+        public void RunOpenGoogleAddress()
+        {
+            WSEvent wse = WSSystem.GetSystem().GetEvent();
+            wse.NotifyCommand(this, CMDID.CMOpenGoogleAddress, null, null);
+        }
+        public void RunMakeUnEdit()
+        {
+            WSEvent wse = WSSystem.GetSystem().GetEvent();
+            wse.NotifyCommand(this, CMDID.CMMakeUnEdit, null, null);
+        }
+        public void RunMakeEdit()
+        {
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMMakeEdit, null, null);
+        }
+        public void RunExportCard()
+        {
+            WSEvent wse = WSSystem.GetSystem().GetEvent();
+            wse.NotifyCommand(this, CMDID.CMExportCard, null, null);
+        }
+        public void RunDeleteCard()
+        {
+            WSEvent wse = WSSystem.GetSystem().GetEvent();
+            wse.NotifyCommand(this, CMDID.CMDeleteCard, null, null);
+        }
+        public void RunDisplayOption(OptionID optID, object lParam = null)
+        {
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMDDisplayOpt, optID, lParam);
+        }
+        public void RunSetCategory()
+        {
+            WSEvent wse = WSSystem.GetSystem().GetEvent();
+            wse.NotifyCommand(this, CMDID.CMSetCategory, null, null);
+        }
+        public void RunCommandProjectOperate(bool bClose)
+        {
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMPrjoectOperate, bClose, null);
+        }
+    }
+};
