@@ -84,6 +84,7 @@ namespace WSBSystem
 
     public enum EditCmd
     {
+        ECmd_NONE = 0,
         EC_NEWCARD = 1,
         EC_NEW_SAME_COMPANY_CARD,
         EC_CURRENT_CARD_EDIT

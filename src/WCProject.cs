@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using WSBKernel;
-using WSBSQLDB;
 using WSBUtility;
 using WSBScan;
 

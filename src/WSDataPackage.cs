@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using WSBKernel;
 using WCSQLDB;
-using WSEvent;
 using System.Windows.Controls;
 using WSBUtility;
 

@@ -85,5 +85,19 @@ namespace WSBSystem
             }
             m_aryCharSet.Add(sCCharSet);
         }
+        /// <summary>
+        /// Turns the region ids that the kernel filled into charsets, leaving out 0 and invalid ids.
+        /// </summary>
+        private WRECOG_CharSet[] CheckRowCharsetIDValidateAry(ushort[] aryRowID)
+        {
+            List<WRECOG_CharSet> aryRegID = new List<WRECOG_CharSet>();
+            foreach (ushort uRowID in aryRowID)
+            {
+                WRECOG_CharSet nRegID = WSKernel.CheckRowCharsetIDValidate(uRowID);
+                if (nRegID > 0)
+                    aryRegID.Add(nRegID);
+            }
+            return aryRegID.ToArray();
+        }
     }
 }
