@@ -228,6 +228,25 @@ namespace WSBSystem
                 WCSetting.GetValue(GetPath(WCProject.ProjectFolderID.WCP_SETTING) + "project.setting", "MainSetting", "BackRecogCharset", out strValue);
                 m_ProjectSetting.BackRecogCharset = (WSBKernel.WRECOG_CharSet)Enum.Parse(typeof(WSBKernel.WRECOG_CharSet), strValue);
 
+                // without a stored value, the WCProjectSetting default stays
+                try
+                {
+                    WCSetting.GetValue(GetPath(WCProject.ProjectFolderID.WCP_SETTING) + "project.setting", "MainSetting", "ChineseOutputCharset", out strValue);
+                    if (!string.IsNullOrEmpty(strValue))
+                        m_ProjectSetting.ChineseOutputCharset = (WSBKernel.WRECOG_CharSet)Enum.Parse(typeof(WSBKernel.WRECOG_CharSet), strValue);
+                }
+                catch (System.Exception)
+                {
+                }
+                try
+                {
+                    WCSetting.GetValue(GetPath(WCProject.ProjectFolderID.WCP_SETTING) + "project.setting", "MainSetting", "IsFirstCaption", out strValue);
+                    if (!string.IsNullOrEmpty(strValue))
+                        m_ProjectSetting.IsFirstCaption = Boolean.Parse(strValue);
+                }
+                catch (System.Exception)
+                {
+                }
 
 
 

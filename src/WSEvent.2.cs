@@ -286,12 +286,12 @@ namespace WSBSystem
         }
         public void NotifyPassEventFieldToToolBarofEdit(object sender, object wParam, object lParam)
         {
-            if (OnMsgPassToolBartoFieldofEdit != null)
+            if (OnMsgPassFieldtoToolBarofEdit != null)
             {
                 EditViewEventArgs e = new EditViewEventArgs();
                 e.wParam = wParam;
                 e.lParam = lParam;
-                OnMsgPassToolBartoFieldofEdit(sender, e);
+                OnMsgPassFieldtoToolBarofEdit(sender, e);
             }
         }
         public void NotifyPassEventImageToFieldofEdit(object sender, object wParam, object lParam)

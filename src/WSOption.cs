@@ -30,7 +30,12 @@ namespace WSBSystem
         public Boolean IsModify
         {
             get { return this.m_bModify; }
-            set { this.m_bModify = value; }
+            set
+            {
+                this.m_bModify = value;
+                if (value && OnContentModify != null)
+                    OnContentModify(this, EventArgs.Empty);
+            }
         }
 
         public object lParam

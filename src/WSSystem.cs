@@ -450,6 +450,7 @@ namespace WSBSystem
         public ulong AutoRecogCardtoDB(XRecogParam aParam)
         {
             m_ulRecogId++;
+            aParam.RecogID = m_ulRecogId;
             if (bwKernel == null)
             {
                 bwKernel = new BackgroundWorker();
@@ -460,7 +461,6 @@ namespace WSBSystem
                 bwKernel.RunWorkerCompleted += new RunWorkerCompletedEventHandler(RunWorkerCompletedEventHandler);
 
                 bwKernel.RunWorkerAsync();
-                aParam.RecogID = m_ulRecogId;
             }
             GetGlobalObj().AddToRecoging(aParam);
             return m_ulRecogId;
