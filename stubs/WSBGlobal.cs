@@ -39,13 +39,14 @@ namespace WSBGlobal
         }
 
         /// <summary>
-        /// Language: the folder beside the assemblies (this one is deployed beside WSBSystem).
+        /// Language: the folder beside the assemblies (this one is deployed beside WSBSystem; its
+        /// code base is where it was loaded from, also when the host shadow-copies it).
         /// Project: the default project folder. Both end with a separator.
         /// </summary>
         public string GetPath(ProductFolderID id)
         {
             if (id == ProductFolderID.PF_LANGUAGE)
-                return Path.Combine(Path.GetDirectoryName(typeof(WSProduct).Assembly.Location), "Language") + Path.DirectorySeparatorChar;
+                return Path.Combine(Path.GetDirectoryName(new Uri(typeof(WSProduct).Assembly.CodeBase).LocalPath), "Language") + Path.DirectorySeparatorChar;
             return UserFolder("Project");
         }
 
