@@ -103,8 +103,6 @@ namespace WSBKernel
         {
             switch (charset)
             {
-                case 0:
-                    return new WRECOG_CharSet[0];
                 case WRECOG_CharSet.WCSET_RC_Minimum_Default:
                     return new[] { WRECOG_CharSet.WCSET_ENGLISH, WRECOG_CharSet.WCSET_EUROPEAN };
                 case WRECOG_CharSet.WCSET_CJK_Minimum:
