@@ -112,5 +112,40 @@ namespace WSBSystem.Tests
             Assert.Equal("OutlookSync.Setting", m_Settings.OutlookSetting.SettingFileName);
             Assert.Equal("WCXFSync.Setting", m_Settings.WCXFSetting.SettingFileName);
         }
+
+        [Fact]
+        public void UninitialSavesWhatInitialReadsBackThroughTheProject()
+        {
+            using (TestProject project = new TestProject(TestSystem.Create()))
+            {
+                OutlookSetting outlook = m_Settings.OutlookSetting;
+                outlook.ID = "me";
+                outlook.OLStoreID = "store";
+                outlook.OLEntryID = "entry";
+                outlook.OLFolderName = "Contacts";
+                outlook.IsCheckDuplicate = true;
+                outlook.CurrConfilteRule = SNConfilteRule.CR_BYDATE;
+                m_Settings.GoogleSetting.ID = "someone@example.com";
+                m_Settings.GoogleSetting.IsKeepCategoryInfo = false;
+                m_Settings.Uninitial();
+
+                SyncFuncSetting read = new SyncFuncSetting();
+                read.Initial();
+
+                Assert.Equal("me", read.OutlookSetting.ID);
+                Assert.Equal("store", read.OutlookSetting.OLStoreID);
+                Assert.Equal("entry", read.OutlookSetting.OLEntryID);
+                Assert.Equal("Contacts", read.OutlookSetting.OLFolderName);
+                Assert.True(read.OutlookSetting.IsCheckDuplicate);
+                Assert.Equal(SNConfilteRule.CR_BYDATE, read.OutlookSetting.CurrConfilteRule);
+                Assert.Equal("someone@example.com", read.GoogleSetting.ID);
+                Assert.False(read.GoogleSetting.IsKeepCategoryInfo);
+
+                string map = read.GoogleSetting.SyncMapFile;
+                Assert.StartsWith(project.Project.GetPath(WCProject.ProjectFolderID.WCP_SETTING), map);
+                Assert.Contains("someone__example.com", map);
+                Assert.DoesNotContain("@", map);
+            }
+        }
     }
 }

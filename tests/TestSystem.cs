@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Reflection;
 using WSBSystem;
+using WSBUtility;
 using Xunit;
 
 namespace WSBSystem.Tests
@@ -19,9 +22,31 @@ namespace WSBSystem.Tests
             return system;
         }
 
-        private static void Set(WSSystem system, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
-            typeof(WSSystem).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, value);
+            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+    }
+
+    /// <summary>
+    /// Gives the system a current project in a fresh temp folder, as OpenProject would if its
+    /// WCProjectSetting could load here; Dispose deletes the folder.
+    /// </summary>
+    internal sealed class TestProject : IDisposable
+    {
+        public readonly WCProject Project = new WCProject(new EnviObj());
+        private readonly string m_Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+
+        public TestProject(WSSystem system)
+        {
+            Directory.CreateDirectory(m_Folder);
+            TestSystem.Set(Project, "m_WCP_FilePath", m_Folder);
+            TestSystem.Set(system, "m_CurrProj", Project);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_Folder, true);
         }
     }
 
