@@ -263,14 +263,16 @@ namespace WSBSystem
 
       /// <summary>
       /// Hashes the string's bytes in the system default ANSI encoding with MD5 and returns the
-      /// 16-byte digest as Base64, a 24-character name part.
+      /// 16-byte digest as Base64, a 24-character name part, with '_' for each '/' so that the
+      /// name stays one file name.
       /// </summary>
       private string GetMD5(string strSource)
       {
          byte[] aryByte = Encoding.Default.GetBytes(strSource);
-         System.Security.Cryptography.MD5 MD5CSP = System.Security.Cryptography.MD5.Create();
-         byte[] aryMD5Byte = MD5CSP.ComputeHash(aryByte);
-         string strReturn = Convert.ToBase64String(aryMD5Byte);
+         byte[] aryMD5Byte;
+         using (System.Security.Cryptography.MD5 MD5CSP = System.Security.Cryptography.MD5.Create())
+            aryMD5Byte = MD5CSP.ComputeHash(aryByte);
+         string strReturn = Convert.ToBase64String(aryMD5Byte).Replace('/', '_');
 
          return strReturn;
 
@@ -280,8 +282,9 @@ namespace WSBSystem
       /// Chooses the map file by option, checked in this order. With OP_ID (Google), the name is
       /// built from KeyName, the label name and the adjusted ID, and it is empty when no ID is set.
       /// With OP_SEL_OL_FOLDER (Outlook), it is KeyName plus the hashes of OLStoreID and OLEntryID,
-      /// so each folder gets its own map. Otherwise the name is KeyName.sync. All of them sit in
-      /// the syncmap folder under the project's setting path.
+      /// so each folder gets its own map, and it is empty until both IDs are set. Otherwise the
+      /// name is KeyName.sync. All of them sit in the syncmap folder under the project's setting
+      /// path.
       /// </summary>
       public string SyncMapFile 
       {
@@ -307,6 +310,8 @@ namespace WSBSystem
                else
                   if (IsEnableOpt(SNOpt.OP_SEL_OL_FOLDER))
                   {
+                     if (OLStoreID == null || OLEntryID == null)
+                        return "";
                      return WSSystem.GetSystem().GetCurrProject().GetPath(WCProject.ProjectFolderID.WCP_SETTING) + "syncmap\\" + KeyName + "_" + GetMD5(OLStoreID) + "_"+ GetMD5(OLEntryID) + ".sync";
                   }
                   else
