@@ -2,7 +2,8 @@
  * Shows a startup window whose progress bar follows a BackgroundWorker that runs WSSystem
  * initialization off the UI thread. Loading the window starts the worker. The worker reports 10
  * percent and passes itself, the parent handle and this window to Initial. It then pads the run to
- * at least two seconds from construction, and the completed handler closes the window.
+ * at least two seconds from construction, and the completed handler logs any exception that
+ * Initial threw and closes the window.
  */
 using System;
 using System.ComponentModel;
@@ -63,6 +64,8 @@ namespace WSBSystem {
         }
 
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+            if (e.Error != null)
+                WSSystem.GetSystem().WriteLog("Startup", WSBUtility.LOG_LEVEL.LL_ERROR, "System initial exception e:" + e.Error.Message);
             this.Close();
         }
     }

@@ -94,7 +94,8 @@ namespace WSBSystem
                 GetDB().CloseDB(GetCurrProject().DBID);
 
             }
-            GetScan().DisConntect();
+            if (GetScan() != null)
+                GetScan().DisConntect();
         }
 
         ~WSSystem()
@@ -200,7 +201,9 @@ namespace WSBSystem
                 }
                 catch (Exception e)
                 {
+                    m_Mlang = null;
                     this.WriteLog("Startup",LOG_LEVEL.LL_ERROR, "WSMLangUIstr INIT exception e:" + e.Message);
+                    return false;
                 }
             }
 
@@ -519,39 +522,48 @@ namespace WSBSystem
                     {
                         aCard = new WSCard(CARD_USE_FOR.CARD_USE_FOR_ADD);
 
-                        er = m_System.GetKernel().AutoRecogCard(
-                            aparam.FrontFile,
-                            aparam.BackFile,
-                            aparam.FrontCharset,
-                            aparam.BackCharset,
-                            ref aCard);
-                        aCard.LabelID = aparam.LabelID;
-                        aCard.Category.AddCate(aparam.CateID,"");
-                        if (er != 0)
+                        try
                         {
-                            aparam.Success = false;
-                        }
-                        else
-                        {
-                            if (!aCard.IsValidate())
+                            er = m_System.GetKernel().AutoRecogCard(
+                                aparam.FrontFile,
+                                aparam.BackFile,
+                                aparam.FrontCharset,
+                                aparam.BackCharset,
+                                ref aCard);
+                            aCard.LabelID = aparam.LabelID;
+                            aCard.Category.AddCate(aparam.CateID,"");
+                            if (er != 0)
                             {
-                                WriteLog("System", LOG_LEVEL.LL_ERROR, "Recogine card is not validate");
                                 aparam.Success = false;
                             }
                             else
                             {
-                                aCard.PackExtraInfo();
-                                if (aparam.IsInsertToDB == true)
+                                if (!aCard.IsValidate())
                                 {
-                                    bOk = GetSystem().AddCard(ref aCard, false, false);
-                                   if (bOk == true)
-                                   {
-                                       aparam.Success = true;
-                                   }
-                                   else aparam.Success = false;
+                                    WriteLog("System", LOG_LEVEL.LL_ERROR, "Recogine card is not validate");
+                                    aparam.Success = false;
                                 }
-                                else aparam.Success = true;
-                           }
+                                else
+                                {
+                                    aCard.PackExtraInfo();
+                                    if (aparam.IsInsertToDB == true)
+                                    {
+                                        bOk = GetSystem().AddCard(ref aCard, false, false);
+                                       if (bOk == true)
+                                       {
+                                           aparam.Success = true;
+                                       }
+                                       else aparam.Success = false;
+                                    }
+                                    else aparam.Success = true;
+                               }
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            // a failed card is finished like any other, so the worker goes on with the rest
+                            WriteLog("System", LOG_LEVEL.LL_ERROR, "Recognize card exception e:" + ex.Message);
+                            aparam.Success = false;
                         }
 
                         if (aparam.Success == true)

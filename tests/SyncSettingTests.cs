@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using WSBKernel;
 using Xunit;
 
@@ -127,7 +128,10 @@ namespace WSBSystem.Tests
                 outlook.CurrConfilteRule = SNConfilteRule.CR_BYDATE;
                 m_Settings.GoogleSetting.ID = "someone@example.com";
                 m_Settings.GoogleSetting.IsKeepCategoryInfo = false;
-                m_Settings.Uninitial();
+                // the system shuts down with no scanner, as after a scanner start that failed
+                WSSystem system = WSSystem.GetSystem();
+                TestSystem.Set(system, "m_SyncSetting", m_Settings);
+                system.Uninitial();
 
                 SyncFuncSetting read = new SyncFuncSetting();
                 read.Initial();
@@ -145,6 +149,30 @@ namespace WSBSystem.Tests
                 Assert.StartsWith(project.Project.GetPath(WCProject.ProjectFolderID.WCP_SETTING), map);
                 Assert.Contains("someone__example.com", map);
                 Assert.DoesNotContain("@", map);
+            }
+        }
+
+        [Fact]
+        public void OutlookMapFileIsNamedOnceAFolderIsChosenAndStaysInTheSettingFolder()
+        {
+            using (TestProject project = new TestProject(TestSystem.Create()))
+            {
+                OutlookSetting outlook = m_Settings.OutlookSetting;
+                Assert.Equal("", outlook.SyncMapFile);
+                Assert.False(outlook.IsSyncFileExist());
+
+                // both IDs hash to Base64 text that holds a slash
+                outlook.OLStoreID = "store";
+                outlook.OLEntryID = "entry";
+                string settingPath = project.Project.GetPath(WCProject.ProjectFolderID.WCP_SETTING);
+                string map = outlook.SyncMapFile;
+                Assert.StartsWith(settingPath + "syncmap\\Outlook_", map);
+                Assert.DoesNotContain("/", map.Substring(settingPath.Length));
+
+                File.WriteAllText(map, "");
+                Assert.True(outlook.IsSyncFileExist());
+                outlook.DeleteSyncMapFile();
+                Assert.False(outlook.IsSyncFileExist());
             }
         }
     }
