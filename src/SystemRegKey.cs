@@ -46,6 +46,7 @@ namespace WSBSystem
             if (rSubKey != null)
             {
                 rSubKey.SetValue("LogLevel", llValue);
+                rSubKey.Close();
                 return true;
             }
             return false;
@@ -75,6 +76,7 @@ namespace WSBSystem
             if (rSubKey != null)
             {
                 rSubKey.SetValue("ProjectName", strPath);
+                rSubKey.Close();
                 return true;
             }
             return false;

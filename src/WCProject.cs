@@ -491,12 +491,13 @@ namespace WSBSystem
             try
             {
                 XmlSerializer deserializer = new XmlSerializer(objValue.GetType());
-                StreamReader reader = new StreamReader(dstFilepath);
-                XmlReaderSettings readerSettings = new XmlReaderSettings();
-                readerSettings.DtdProcessing = DtdProcessing.Prohibit;
-                readerSettings.XmlResolver = null;
-                objValue = (T)deserializer.Deserialize(XmlReader.Create(reader, readerSettings));
-                reader.Close();
+                using (StreamReader reader = new StreamReader(dstFilepath))
+                {
+                    XmlReaderSettings readerSettings = new XmlReaderSettings();
+                    readerSettings.DtdProcessing = DtdProcessing.Prohibit;
+                    readerSettings.XmlResolver = null;
+                    objValue = (T)deserializer.Deserialize(XmlReader.Create(reader, readerSettings));
+                }
                 return true;
             }
             catch (System.Exception ex)
@@ -514,9 +515,8 @@ namespace WSBSystem
 
                 XmlSerializer serializer = new XmlSerializer(objValue.GetType());
 
-                StreamWriter writer = new StreamWriter(dstFilepath);
-                serializer.Serialize(writer, objValue);
-                writer.Close();
+                using (StreamWriter writer = new StreamWriter(dstFilepath))
+                    serializer.Serialize(writer, objValue);
                 return true;
             }
             catch (System.Exception ex)
@@ -533,12 +533,13 @@ namespace WSBSystem
             try
             {
                 XmlSerializer deserializer = new XmlSerializer(objValue.GetType());
-                StreamReader reader = new StreamReader(dstFilepath);
-                XmlReaderSettings readerSettings = new XmlReaderSettings();
-                readerSettings.DtdProcessing = DtdProcessing.Prohibit;
-                readerSettings.XmlResolver = null;
-                objValue = deserializer.Deserialize(XmlReader.Create(reader, readerSettings));
-                reader.Close();
+                using (StreamReader reader = new StreamReader(dstFilepath))
+                {
+                    XmlReaderSettings readerSettings = new XmlReaderSettings();
+                    readerSettings.DtdProcessing = DtdProcessing.Prohibit;
+                    readerSettings.XmlResolver = null;
+                    objValue = deserializer.Deserialize(XmlReader.Create(reader, readerSettings));
+                }
                 return true;
             }
             catch (System.Exception ex)
@@ -556,9 +557,8 @@ namespace WSBSystem
 
                 XmlSerializer serializer = new XmlSerializer(objValue.GetType());
 
-                StreamWriter writer = new StreamWriter(dstFilepath);
-                serializer.Serialize(writer, objValue);
-                writer.Close();
+                using (StreamWriter writer = new StreamWriter(dstFilepath))
+                    serializer.Serialize(writer, objValue);
                 return true;
             }
             catch (System.Exception ex)

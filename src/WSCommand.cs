@@ -12,7 +12,8 @@ namespace WSBSystem
         public void RunLoopCollectCard(object sender, bool bNext)
         {
             WSSystem wss = WSSystem.GetSystem();
-            wss.GetEvent().NotifyCardSelectedChange(sender, wss.GetGlobalObj().CardCollection.GetCurrentCard());
+            WSDataPackage cards = wss.GetGlobalObj().CardCollection;
+            wss.GetEvent().NotifyCardSelectedChange(sender, bNext ? cards.Next() : cards.Last());
         }
         public void RunMergeCard()
         {

@@ -178,7 +178,11 @@ namespace WSBSystem
             {
                 m_SelectCards.Remove(aCard);
                 if (nIndex < CardCollection.Count)
+                {
                     m_CurrentCard = CardCollection[nIndex];
+                    m_SelectCards.Clear();
+                    m_SelectCards.Add(m_CurrentCard);
+                }
                 else
                 {
                     if (CardCollection.Count - 1 >= 0)

@@ -21,7 +21,7 @@ namespace WSBSystem
         #region Construct
         public WSOption(Object lParam)
         {
-
+            m_lParam = lParam;
         }
         #endregion
 
