@@ -90,7 +90,6 @@ namespace WSBSystem
 
             if (GetCurrProject() != null && GetDB() != null)
             {
-                Guid DBID = GetCurrProject().DBID;
                 GetDB().CloseDB(GetCurrProject().DBID);
 
             }
@@ -461,7 +460,7 @@ namespace WSBSystem
                 bwKernel.WorkerSupportsCancellation = true;
                 bwKernel.DoWork += new DoWorkEventHandler(DoWorkKernelThread);
                 bwKernel.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
-                bwKernel.RunWorkerCompleted += new RunWorkerCompletedEventHandler(RunWorkerCompletedEventHandler);
+                bwKernel.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
 
                 bwKernel.RunWorkerAsync();
             }
@@ -579,7 +578,7 @@ namespace WSBSystem
             }
         }
 
-        private void RunWorkerCompletedEventHandler(object sender, RunWorkerCompletedEventArgs e)
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
 
         }
