@@ -573,7 +573,6 @@ namespace WSBSystem
             XmlSerializer serializer = new XmlSerializer(objValue.GetType());
             System.IO.StringWriter writer = new System.IO.StringWriter();
             serializer.Serialize(writer, objValue);
-            string test = writer.ToString();
             WSField field = new WSField(WCFieldCateID.WC_FIELD_CATE_USERDEFINE_START, 0);
             field.SetValue(writer.ToString());
             writer.Close();

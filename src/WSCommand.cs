@@ -6,8 +6,7 @@ namespace WSBSystem
     {
         public void RunSwitchViewMode(ViewMode vm, EditCmd eCmd)
         {
-            WSSystem wss = WSSystem.GetSystem();
-            wss.GetEvent().NotifyCommand(this, CMDID.CMSWitchView, vm, eCmd);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMSWitchView, vm, eCmd);
         }
         public void RunLoopCollectCard(object sender, bool bNext)
         {
@@ -17,8 +16,7 @@ namespace WSBSystem
         }
         public void RunMergeCard()
         {
-            WSEvent wse = WSSystem.GetSystem().GetEvent();
-            wse.NotifyCommand(this, CMDID.CMMergeCard, null, null);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMMergeCard, null, null);
         }
         public void RunSeparateCard()
         {
@@ -26,8 +24,7 @@ namespace WSBSystem
         }
         public void RunSendmail(SendMailType smt)
         {
-            WSEvent wse = WSSystem.GetSystem().GetEvent();
-            wse.NotifyCommand(this, CMDID.CMSendMail, smt, null);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMSendMail, smt, null);
         }
         public void RunOpenWeb()
         {
@@ -35,13 +32,11 @@ namespace WSBSystem
         }
         public void RunOpenGoogleAddress()
         {
-            WSEvent wse = WSSystem.GetSystem().GetEvent();
-            wse.NotifyCommand(this, CMDID.CMOpenGoogleAddress, null, null);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMOpenGoogleAddress, null, null);
         }
         public void RunMakeUnEdit()
         {
-            WSEvent wse = WSSystem.GetSystem().GetEvent();
-            wse.NotifyCommand(this, CMDID.CMMakeUnEdit, null, null);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMMakeUnEdit, null, null);
         }
         public void RunMakeEdit()
         {
@@ -49,13 +44,11 @@ namespace WSBSystem
         }
         public void RunExportCard()
         {
-            WSEvent wse = WSSystem.GetSystem().GetEvent();
-            wse.NotifyCommand(this, CMDID.CMExportCard, null, null);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMExportCard, null, null);
         }
         public void RunDeleteCard()
         {
-            WSEvent wse = WSSystem.GetSystem().GetEvent();
-            wse.NotifyCommand(this, CMDID.CMDeleteCard, null, null);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMDeleteCard, null, null);
         }
         public void RunDisplayOption(OptionID optID, object lParam = null)
         {
@@ -63,8 +56,7 @@ namespace WSBSystem
         }
         public void RunSetCategory()
         {
-            WSEvent wse = WSSystem.GetSystem().GetEvent();
-            wse.NotifyCommand(this, CMDID.CMSetCategory, null, null);
+            WSSystem.GetSystem().GetEvent().NotifyCommand(this, CMDID.CMSetCategory, null, null);
         }
         public void RunCommandProjectOperate(bool bClose)
         {

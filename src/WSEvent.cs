@@ -114,8 +114,7 @@ namespace WSBSystem
         {
             if (OnCloseApp != null)
             {
-                System.EventArgs e = new System.EventArgs();
-                OnCloseApp(this, e);
+                OnCloseApp(this, new System.EventArgs());
             }
         }
         public void NotifyCardCollectionChange(object sender, WSBKernel.WSCard aCard, CardCollectionArgActions act )
@@ -141,8 +140,7 @@ namespace WSBSystem
         {
             if (OnListViewColumnSave != null)
             {
-                System.EventArgs e = null;
-                OnListViewColumnSave(sender, e);
+                OnListViewColumnSave(sender, null);
             }
         }
         public void NotifyCardDelete(object sender, WSBKernel.WSCard rCard)
@@ -172,8 +170,7 @@ namespace WSBSystem
         {
             if (OnListViewReload != null)
             {
-                EventArgs e = null;
-                OnListViewReload(sender, e);
+                OnListViewReload(sender, null);
             }
         }
         public void NotifyCardModify(object sender, WSBKernel.WSCard rCard)
@@ -260,8 +257,7 @@ namespace WSBSystem
         {
             if (OnGeneralOptionModify != null)
             {
-                System.EventArgs e = null;
-                OnGeneralOptionModify(sender, e);
+                OnGeneralOptionModify(sender, null);
             }
         }
         public void NotifyUserDefineModify(object sender, System.Collections.Generic.List<WCUserDefine> rValidateUserDefine)

@@ -35,7 +35,6 @@ namespace WSBSystem
         }
         public WRECOG_CharSet GetLangID(int nIdx)
         {
-            WRECOG_CharSet nLangID = 0;
             if (m_aryCharSet != null)
             {
                 if (nIdx < m_aryCharSet.Count)
@@ -43,7 +42,7 @@ namespace WSBSystem
                     return (m_aryCharSet[nIdx].uID);
                 }
             }
-            return nLangID;
+            return 0;
         }
         public WRECOG_CharSet[] GetRegion(WRECOG_CharSet nLangID, bool bAuto)
         {
