@@ -16,7 +16,7 @@ namespace WSBSystem {
     /// Interaction logic for InitWindow.xaml
     /// </summary>
     public partial class InitWindow : System.Windows.Window {
-        IntPtr m_hParentWnd = (IntPtr)0;
+        IntPtr m_hParentWnd = IntPtr.Zero;
         DateTime m_initTime = new DateTime();
         public InitWindow(System.IntPtr hWnd) {
             // Taken before InitializeComponent so that the two-second minimum counts from
