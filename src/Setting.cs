@@ -61,7 +61,7 @@ namespace WSBSystem
    public class AppSetting : DataExchangeUserSetting
    {
       /// <summary>
-      /// Among the shown subclasses, only TextSetting sets this to false.
+      /// Among the subclasses below, only TextSetting sets this to false.
       /// </summary>
       public bool IsOptionable { get; set; }
       
@@ -544,7 +544,7 @@ namespace WSBSystem
    }
    
    /// <summary>
-   /// Export only, and the one shown target with IsOptionable false; it enables no options and
+   /// Export only, and the one target with IsOptionable false; it enables no options and
    /// keeps the WCL_SCAN target label from AppSetting.
    /// </summary>
    public class TextSetting : AppSetting
