@@ -668,7 +668,7 @@ namespace WSBSystem
         {
             bool Success = false;
 
-            List<MailRecipient> listRecipienct = new List<MailRecipient>();
+            List<MailRecipient> listRecipient = new List<MailRecipient>();
             List<MailAttachment> listAttachment = new List<MailAttachment>();
 
             if (rTo != null)
@@ -677,7 +677,7 @@ namespace WSBSystem
                 {
                     MailRecipient re = new MailRecipient(xcard.MailSent, "", MailRecipient.MailRecipientType.MAPI_TO);
                     re._displayName = xcard.Tag;
-                    listRecipienct.Add(re);
+                    listRecipient.Add(re);
                 }
             }
 
@@ -687,7 +687,7 @@ namespace WSBSystem
                 {
                     MailRecipient re = new MailRecipient(xcard.MailSent, "", MailRecipient.MailRecipientType.MAPI_CC);
                     re._displayName = xcard.Tag;
-                    listRecipienct.Add(re);
+                    listRecipient.Add(re);
                 }
             }
 
@@ -697,7 +697,7 @@ namespace WSBSystem
                 {
                     MailRecipient re = new MailRecipient(xcard.MailSent, "", MailRecipient.MailRecipientType.MAPI_BCC);
                     re._displayName = xcard.Tag;
-                    listRecipienct.Add(re);
+                    listRecipient.Add(re);
                 }
             }
 
@@ -705,17 +705,14 @@ namespace WSBSystem
             {
                 foreach (WSCard xcard in rAttachment)
                 {
-                    MailAttachment att1 = new MailAttachment(xcard.Front_Pic);
-                    MailAttachment att2 = new MailAttachment(xcard.Back_Pic);
-                    MailAttachment att3 = new MailAttachment(xcard.GeneralAttachmentText);
-                    listAttachment.Add(att1);
-                    listAttachment.Add(att2);
-                    listAttachment.Add(att3);
+                    listAttachment.Add(new MailAttachment(xcard.Front_Pic));
+                    listAttachment.Add(new MailAttachment(xcard.Back_Pic));
+                    listAttachment.Add(new MailAttachment(xcard.GeneralAttachmentText));
                 }
             }
 
 
-            MapiInter wm = new MapiInter("", "", listAttachment, listRecipienct);
+            MapiInter wm = new MapiInter("", "", listAttachment, listRecipient);
             Success = wm.ShowDialog();
 
             if (rAttachment != null)
